@@ -61,7 +61,7 @@ public class MissileController : MonoBehaviour
 
         // Le missile se tourne vers sa cible pour éviter de devoir gérer l'angle du projectile soit-même
         Vector3 destination = target - transform.position;
-        Quaternion rotation = Quaternion.Euler(destination);
+        Quaternion rotation = Quaternion.LookRotation(destination);
         transform.rotation = rotation;
         // Vecteur de mouvement du projectile selon la distance à parcourir et le temps de croisière choisi
         Vector2 xzDest = new Vector2(destination.x, destination.z);
