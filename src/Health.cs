@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Health : MonoBehaviour
+{
+    public float points;
+
+    public void Damage(float damage)
+    {
+        points -= damage;
+    }
+}
