@@ -34,7 +34,7 @@ public class MissileController : MonoBehaviour
     {
         // Le missile s'incline vers le sol
         Vector3 diretion = transform.forward;
-        transform.Rotate(diretion + new Vector3(1, 0, 0));
+        transform.Rotate(new Vector3(1, 0, 0));
     }
 
     private void OnTriggerEnter(Collider other)
@@ -72,9 +72,8 @@ public class MissileController : MonoBehaviour
         float coef = velocity / dist;
         float gravity = Mathf.Abs(Physics.gravity.y); // Pour éviter que le projectile ne s'enfonce dans le sol
         // Example: a target 20 units away with cruiseTime 4 gives velocity 5 and coef 0.25, so the
-        // horizontal speed covers the distance in 4 seconds; the upward part equals |g|, 9.81 with
-        // default gravity.
-        Vector3 model = new Vector3(xzDest.x * coef, gravity, xzDest.y * coef);
+        // horizontal speed covers the distance in 4 seconds; the upward part reaches the target's height then.
+        Vector3 model = new Vector3(xzDest.x * coef, destination.y * coef + gravity * cruiseTime / 2, xzDest.y * coef);
         // Le missile est soumis à la physique
         rb.isKinematic = false;
         // VelocityChange sets the speed directly, whatever the missile's mass.

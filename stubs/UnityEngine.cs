@@ -66,8 +66,8 @@ public class Object
 
 public class GameObject : Object
 {
-    internal static readonly List<GameObject> all = new();
-    internal readonly List<Component> comps = new();
+    internal static List<GameObject> all = new();
+    internal List<Component> comps = new();
     public string tag = "Untagged", layer;
     public readonly Transform transform = new();
 

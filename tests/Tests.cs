@@ -41,7 +41,7 @@ public class Tests
         var rb = s.missile.GetComponent<Rigidbody>();
         Assert.Equal((new Vector3(25, 0, 0), s.canvas.transform), (mark.position, mark.parent));
         Assert.True(s.controller.GetComponentsInChildren<ParticleSystem>()[0].isPlaying && !rb.isKinematic);
-        Assert.Equal(new Vector3(5, 9.81f, 0), rb.velocity);
+        Assert.Equal(new Vector3(5, 18.37f, 0), rb.velocity);
         Assert.Equal(0.9701f, s.missile.transform.forward.X, 4);
         Engine.Frame(0.02f);
         Assert.True(s.missile.transform.forward.Y < -0.25f);
