@@ -33,7 +33,6 @@ public class MissileController : MonoBehaviour
     private void FixedUpdate()
     {
         // Le missile s'incline vers le sol
-        Vector3 diretion = transform.forward;
         transform.Rotate(new Vector3(1, 0, 0));
     }
 
