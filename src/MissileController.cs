@@ -50,8 +50,8 @@ public class MissileController : MonoBehaviour
     {
         this.damage = damage; this.target = target; this.cruiseTime = cruiseTime;
         // Crée la marque à l'endroit de destination
-        GameObject uiTransform = GameObject.FindWithTag(TagMaskController.LstTag.WorldCanvas.ToString());
-        mark = Instantiate(targetMark, new Vector3(target.x, 0, target.z), uiTransform.transform.rotation, uiTransform.transform);
+        GameObject worldCanvas = GameObject.FindWithTag(TagMaskController.LstTag.WorldCanvas.ToString());
+        mark = Instantiate(targetMark, new Vector3(target.x, 0, target.z), worldCanvas.transform.rotation, worldCanvas.transform);
         ParticleSystem[] rockets = GetComponentsInChildren<ParticleSystem>();
         foreach(ParticleSystem ps in rockets)
         {
