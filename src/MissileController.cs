@@ -72,11 +72,11 @@ public class MissileController : MonoBehaviour
         float gravity = Mathf.Abs(Physics.gravity.y); // Pour éviter que le projectile ne s'enfonce dans le sol
         // Example: a target 20 units away with cruiseTime 4 gives velocity 5 and coef 0.25, so the
         // horizontal speed covers the distance in 4 seconds; the upward part reaches the target's height then.
-        Vector3 model = new Vector3(xzDest.x * coef, destination.y * coef + gravity * cruiseTime / 2, xzDest.y * coef);
+        Vector3 movement = new Vector3(xzDest.x * coef, destination.y * coef + gravity * cruiseTime / 2, xzDest.y * coef);
         // Le missile est soumis à la physique
         rb.isKinematic = false;
         // VelocityChange sets the speed directly, whatever the missile's mass.
-        rb.AddForce(model, ForceMode.VelocityChange);
+        rb.AddForce(movement, ForceMode.VelocityChange);
     }
 
     // Lance la coroutine de fin de mission du missile
